@@ -9,7 +9,7 @@ using UnityEngine;
 public class GLQPlayerController : MonoBehaviour
 {
     public bool isCarringBall;
-    private PlayerMovement playerMov;
+    private GLQPlayerMovement playerMov;
     private CharacterAnimations characterAnimScript;
     private Vector3 ballPos;
     private CharacterController controller;
@@ -31,7 +31,7 @@ public class GLQPlayerController : MonoBehaviour
         characterAnimScript = GetComponentInChildren<CharacterAnimations>();
         rigidBody = GetComponent<Rigidbody>();
         controller = GetComponent<CharacterController>();
-        playerMov = FindObjectOfType<PlayerMovement>();
+        playerMov = FindObjectOfType<GLQPlayerMovement>();
         ballPos = new Vector3(0, 1.25f, 1.25f);
         myColorName = "Blue";
     }

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The opponent's collision handling; a tackle removes it.
+/// </summary>
+public class AICollisionController : MonoBehaviour
+{
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Data : MonoBehaviour
+{
+    public bool isCarringBall;
+}

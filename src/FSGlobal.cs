@@ -1,0 +1,4 @@
+public class FSGlobal
+{
+    public static bool gamestart;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Follower : MonoBehaviour
+{
+    public static int TotalFollowersCount;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MainMenuGUI : MonoBehaviour
+{
+    public static MainMenuGUI instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PlayerController : MonoBehaviour
+{
+    // The name of whoever killed the player.
+    public static string killedBy;
+}
