@@ -53,14 +53,14 @@ public static class SceneBuilder
     }
 
     /// <summary>
-    /// Builds scene InGame as its scripts expect it, and answers the Android side's settings as a
-    /// device would: UI type 1, video and comment buttons shown.
+    /// Builds scene InGame as its scripts expect it. Settings not yet set on the Android side are
+    /// answered as a device would: UI type 1, video and comment buttons shown.
     /// </summary>
     public static void BuildInGame()
     {
-        AndroidJavaObject.Answers["get_UI_Type"] = "1";
-        AndroidJavaObject.Answers["get_Show_Video_Button"] = "1";
-        AndroidJavaObject.Answers["get_Show_Cm_Button"] = "1";
+        AndroidJavaObject.Answers.TryAdd("get_UI_Type", "1");
+        AndroidJavaObject.Answers.TryAdd("get_Show_Video_Button", "1");
+        AndroidJavaObject.Answers.TryAdd("get_Show_Cm_Button", "1");
 
         GameObject mainCamera = Make("Main Camera", typeof(Camera), typeof(GLQCameraController), typeof(Service));
         mainCamera.transform.position = new Vector3(0, 12, -10);
