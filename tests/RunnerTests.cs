@@ -85,7 +85,7 @@ public class RunnerTests : World
         Assert.Equal(0f, go.transform.rotation.eulerAngles.y);
         runner.SpeedBtn();
         Run(1);
-        Assert.Equal(15f, go.transform.position.z, 3);
+        Near(new Vector3(0, 0, 15), go.transform.position);
     }
 
     [Fact]

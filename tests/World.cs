@@ -43,6 +43,11 @@ public abstract class World
         return Add<Service>("Main Camera");
     }
 
+    protected static void Near(Vector3 expected, Vector3 actual)
+    {
+        Assert.True(Vector3.Distance(expected, actual) < 1e-3f, "expected " + expected + ", was " + actual);
+    }
+
     protected static string LastCall()
     {
         return AndroidJavaObject.Calls[AndroidJavaObject.Calls.Count - 1];
