@@ -186,7 +186,7 @@ public static class Program
                 return null;
             case "touch":
                 GameObject runner = need<GLQPlayerController>().gameObject;
-                GameObject target = GameObject.FindGameObjectsWithTag(words[1]).Where(g => g.GetComponent<Collider>() != null)
+                GameObject target = GameObject.FindGameObjectsWithTag(words[1]).Where(g => g.GetComponent<Collider>()?.enabled == true)
                     .OrderBy(g => Vector3.Distance(g.transform.position, runner.transform.position)).FirstOrDefault();
                 if (target == null)
                 {
