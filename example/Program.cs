@@ -6,10 +6,21 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using static SceneBuilder;
 
 public static class SceneBuilder
 {
     static readonly System.Collections.Generic.List<Transform> roots = new System.Collections.Generic.List<Transform>();
+    public const float Frame = 1 / 60f;
+
+    /// <summary>Runs frames of 1/60 s for the given time.</summary>
+    public static void Run(float seconds)
+    {
+        for (int i = 0; i < Math.Round(seconds / Frame); i++)
+        {
+            Host.Frame(Frame);
+        }
+    }
 
     /// <summary>
     /// An object at a path such as "Canvas/Panel/Text" (the parents found or made active), itself
@@ -137,15 +148,6 @@ public static class SceneBuilder
 
 public static class Program
 {
-    const float Frame = 1 / 60f;
-
-    static void Run(float seconds)
-    {
-        for (int i = 0; i < Math.Round(seconds / Frame); i++)
-        {
-            Host.Frame(Frame);
-        }
-    }
 
     static string State()
     {

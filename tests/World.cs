@@ -1,3 +1,4 @@
+global using static SceneBuilder;
 using System;
 using UnityEngine;
 using Xunit;
@@ -9,20 +10,10 @@ using Xunit;
 /// </summary>
 public abstract class World
 {
-    protected const float Frame = 1 / 60f;
-
     protected World()
     {
         Host.Clear();
         PlayerPrefs.DeleteAll();
-    }
-
-    protected static void Run(float seconds)
-    {
-        for (int i = 0; i < Math.Round(seconds / Frame); i++)
-        {
-            Host.Frame(Frame);
-        }
     }
 
     /// <summary>An active object at the path with the given components.</summary>
