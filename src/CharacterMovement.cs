@@ -13,11 +13,11 @@ public class CharacterMovement : MonoBehaviour
     }
 
     /// <summary>
-    /// A runner heading 90 degrees turns to 0, any other heading to 90.
+    /// A runner heading 90 degrees (within a degree) turns to 0, any other heading to 90.
     /// </summary>
     public void Turn()
     {
-        float heading = transform.rotation.eulerAngles.y == 90f ? 0f : 90f;
+        float heading = Mathf.Abs(transform.rotation.eulerAngles.y - 90f) < 1f ? 0f : 90f;
         transform.rotation = Quaternion.Euler(0, heading, 0);
     }
 

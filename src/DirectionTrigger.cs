@@ -16,9 +16,9 @@ public class DirectionTrigger : MonoBehaviour
         CharacterMovement temp = other.GetComponent<CharacterMovement>();
         if (temp != null)
         {
-            // A runner facing exactly 90 degrees turns only at left triggers; any other heading
-            // turns only at right ones.
-            if (temp.transform.rotation.eulerAngles.y == 90f)
+            // A runner facing 90 degrees (within a degree, as the angle reads back with rounding
+            // error) turns only at left triggers; any other heading turns only at right ones.
+            if (Mathf.Abs(temp.transform.rotation.eulerAngles.y - 90f) < 1f)
             {
                 if (direction == Direction.left)
                 {

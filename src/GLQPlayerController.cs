@@ -163,8 +163,8 @@ public class GLQPlayerController : MonoBehaviour
             ball.GetComponent<Rigidbody>().isKinematic = false;
             ball.GetComponent<CapsuleCollider>().enabled = true;
             ball.transform.parent = null;
-            // Scaled by deltaTime: at 60 fps, 450 / 60 = 7.5 impulse along (1, 1, 0).
-            other.attachedRigidbody.AddForce(new Vector3(1, 1, 0) * 450 * Time.deltaTime, ForceMode.Impulse);
+            // A one-off impulse of 7.5 along (1, 1, 0), whatever the frame time.
+            other.attachedRigidbody.AddForce(new Vector3(1, 1, 0) * 7.5f, ForceMode.Impulse);
             // Two or fewer children means no ball is attached to the opponent.
             if (other.transform.childCount <= 2)
             {
@@ -199,7 +199,7 @@ public class GLQPlayerController : MonoBehaviour
             Destroy(other.GetComponent<AICollisionController>());
             Destroy(other.GetComponent<CapsuleCollider>());
             Destroy(other.GetComponent<SphereCollider>());
-            other.attachedRigidbody.AddForce(new Vector3(1, 1, 0) * 450 * Time.deltaTime, ForceMode.Impulse);
+            other.attachedRigidbody.AddForce(new Vector3(1, 1, 0) * 7.5f, ForceMode.Impulse);
 
             Transform hitBall = other.transform.Find("Ball(Clone)");
             if (hitBall != null)

@@ -18,6 +18,7 @@ public class Service : MonoBehaviour
     GameObject BackMainmenuButton;
     GameObject WinPanel;
     GameObject LosePanel;
+    bool exitOnUIType;
 
     void Awake()
     {
@@ -291,6 +292,7 @@ public class Service : MonoBehaviour
     public void GetEx_ID(string str)
     {
         int index = int.Parse(str);
+        _Coin = PlayerPrefs.GetInt("Coin", (int)0);
         if (index == 1)
         {
             //0.1现金码，获得500金币
@@ -416,15 +418,9 @@ public class Service : MonoBehaviour
         }
         else if (SceneManager.GetActiveScene().name == "Main menu")
         {
+            // The UI type arrives later, in GetUIType, which then loads the menu of that type.
+            exitOnUIType = true;
             CallUIType();
-            if (GlobalValue.UITpyeAppear == 1)
-            {
-                SceneManager.LoadScene("GameMain");
-            }
-            else if (GlobalValue.UITpyeAppear == 2)
-            {
-                SceneManager.LoadScene("GameMain1");
-            }
         }
         else if (SceneManager.GetActiveScene().name == "chiji" && MainMenuGUI.instance.gameObject.activeSelf)
         {
@@ -485,12 +481,24 @@ public class Service : MonoBehaviour
     {
         int button_Value = int.Parse(str);
         GlobalValue.UITpyeAppear = button_Value;
+        if (exitOnUIType)
+        {
+            exitOnUIType = false;
+            if (GlobalValue.UITpyeAppear == 1)
+            {
+                SceneManager.LoadScene("GameMain");
+            }
+            else if (GlobalValue.UITpyeAppear == 2)
+            {
+                SceneManager.LoadScene("GameMain1");
+            }
+        }
     }
     // Information 显示
     public void OpenInfo()
     {
         GameObject CanvasGO = GameObject.Find("Canvas");
-        GameObject informationGo = CanvasGO.transform.Find("Information").gameObject;
+        GameObject informationGo = CanvasGO.transform.Find("Information")?.gameObject;
         if (informationGo != null)
         {
             informationGo.SetActive(true);

@@ -8,8 +8,9 @@ public class UpdateRandomName : MonoBehaviour
     private void Start()
     {
         TextAsset text = Resources.Load<TextAsset>("OurListOfNames");
-        // Splitting on '\n' alone keeps any '\r' at the end of each name.
-        string[] arrayText = text.text.Split('\n');
+        // Splitting on both line ends, without empty entries, takes Windows line ends and a last
+        // newline.
+        string[] arrayText = text.text.Split(new[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
         for (int i = 0; i < arrayText.Length; i++)
         {
             roleNameList.Add(arrayText[i]);

@@ -1,7 +1,8 @@
 // Plain stand-in for the Android side that Service.cs calls through AndroidJavaClass: one activity
-// that records every call and answers some of them to "Main Camera" with SendMessage, as the Android
-// side does. Pay, ads and comments answer unpaid and not done; only a test's own call may change an
-// answer. The settings (UI type, buttons, ad level) answer what the host set, and nothing before that.
+// that records every call and answers some of them to "Main Camera" with SendMessage at the start of
+// the next frame, as the Android side's messages arrive. Pay, ads and comments answer unpaid and not
+// done; only a test's own call may change an answer. The settings (UI type, buttons, ad level)
+// answer what the host set, and nothing before that.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -24,9 +25,12 @@ namespace UnityEngine
         /// <summary>The answer each method gives, by method name.</summary>
         public static readonly Dictionary<string, string> Answers = new Dictionary<string, string>();
 
+        static readonly List<(string callback, string answer)> pending = new List<(string, string)>();
+
         internal static void Reset()
         {
             Calls.Clear();
+            pending.Clear();
             Answers.Clear();
             Answers["SDKPay"] = "false";
             Answers["show_Inter_Video_Ad"] = "false";
@@ -42,7 +46,17 @@ namespace UnityEngine
         {
             Calls.Add(methodName + "(" + string.Join(", ", args) + ")");
             if (callbacks.TryGetValue(methodName, out string callback) && Answers.TryGetValue(methodName, out string answer))
+                pending.Add((callback, answer));
+        }
+
+        /// <summary>Sends the answers of the calls made before this frame.</summary>
+        internal static void Deliver()
+        {
+            foreach (var (callback, answer) in pending.ToList())
+            {
+                pending.RemoveAt(0);
                 GameObject.Find("Main Camera")?.SendMessage(callback, answer);
+            }
         }
     }
 

@@ -81,7 +81,7 @@ namespace UnityEngine
 
         public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
 
-        /// <summary>Angles in 0..360, rounded to a ten-thousandth of a degree, so that Euler(0, 90, 0) gives back 90.</summary>
+        /// <summary>Angles in 0..360, as floats: a rotation built in several steps can read back a little off.</summary>
         public Vector3 eulerAngles
         {
             get
@@ -96,7 +96,7 @@ namespace UnityEngine
 
         static float Degrees(double radians)
         {
-            double d = Math.Round(radians * 180 / Math.PI, 4) % 360;
+            double d = radians * 180 / Math.PI % 360;
             return (float)(d < 0 ? d + 360 : d);
         }
 
@@ -131,6 +131,11 @@ namespace UnityEngine
         public static Color clear { get { return new Color(0, 0, 0, 0); } }
         public static Color white { get { return new Color(1, 1, 1); } }
         public override string ToString() { return FormattableString.Invariant($"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})"); }
+    }
+
+    public static class Mathf
+    {
+        public static float Abs(float f) { return Math.Abs(f); }
     }
 
     public static class Random

@@ -83,6 +83,12 @@ public class RunnerTests : World
         Assert.Equal(90f, go.transform.rotation.eulerAngles.y);
         left.gameObject.SendMessage("OnTriggerEnter", go.GetComponent<Collider>());
         Assert.Equal(0f, go.transform.rotation.eulerAngles.y);
+        for (int i = 0; i < 6; i++)
+        {
+            go.transform.rotation *= Quaternion.Euler(0, 15, 0);
+        }
+        left.gameObject.SendMessage("OnTriggerEnter", go.GetComponent<Collider>());
+        Assert.Equal(0f, go.transform.rotation.eulerAngles.y);
         runner.SpeedBtn();
         Run(1);
         Near(new Vector3(0, 0, 15), go.transform.position);

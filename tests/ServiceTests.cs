@@ -42,8 +42,8 @@ public class ServiceTests : World
         AndroidJavaObject.Answers["get_Show_Video_Button"] = answer;
         AndroidJavaObject.Answers["get_Show_Cm_Button"] = "1";
         SceneBuilder.BuildInGame();
-        ChangerColor changer = Changer();
         Run(Frame);
+        ChangerColor changer = Changer();
         Assert.Equal(int.Parse(answer), GlobalValue.VideoAppear);
         Assert.Equal(1, GlobalValue.CommentAppear);
         Assert.Equal(shown, CanvasScript.instance.videoReward.activeSelf);
@@ -62,6 +62,7 @@ public class ServiceTests : World
         Service service = MainCamera();
         AndroidJavaObject.Answers["SDKPay"] = "true";
         typeof(Service).GetMethod("CallPay" + order).Invoke(service, new object[] { 7 });
+        Run(Frame);
         Assert.Equal("SDKPay(7, " + order + ")", LastCall());
         Assert.Equal(coins, PlayerPrefs.GetInt("Coin"));
     }
@@ -72,10 +73,12 @@ public class ServiceTests : World
         Service service = MainCamera();
         GameObject buy = Add("Canvas/MainMenuBackground/Shop/MainMenuShop(Clone)/Commodity1/Buy1");
         service.CallPay1(0);
+        Run(Frame);
         Assert.Equal(0, PlayerPrefs.GetInt("Coin"));
         Assert.True(buy.activeSelf);
         AndroidJavaObject.Answers["SDKPay"] = "true";
         service.CallPay1(0);
+        Run(Frame);
         Assert.Equal(500, PlayerPrefs.GetInt("Coin"));
         Assert.Equal(1, GlobalValue.TheRecordNumber[0]);
         Assert.False(buy.activeSelf);
@@ -93,25 +96,33 @@ public class ServiceTests : World
         PlayerPrefs.SetInt("ColorIndex", 3);
         AndroidJavaObject.Answers["show_Inter_Video_Ad"] = "false";
         service.CallVideo(1);
+        Run(Frame);
         Assert.Equal("show_Inter_Video_Ad(1)", LastCall());
         Assert.Equal(0, PlayerPrefs.GetInt("Coin"));
 
         AndroidJavaObject.Answers["show_Inter_Video_Ad"] = "true";
         service.CallVideo(1);
+        Run(Frame);
         Assert.Equal(500, PlayerPrefs.GetInt("Coin"));
         changer.lockBtn.SetActive(true);
         service.CallVideo(2);
+        Run(Frame);
         Assert.Equal(1, PlayerPrefs.GetInt("Color3"));
         Assert.False(changer.lockBtn.activeSelf);
         service.CallVideo(3);
+        Run(Frame);
         Assert.Equal(10f, runner.speed);
         service.CallVideo(5);
+        Run(Frame);
         Assert.Equal(2, game.PlayerFollowerCount);
         service.CallVideo(7);
+        Run(Frame);
         Assert.Equal(1, PlayerPrefs.GetInt("NumberTime"));
         service.CallVideo(9);
+        Run(Frame);
         Assert.Equal(30, PlayerPrefs.GetInt("SPECIALPOINTS"));
         service.CallVideo(11);
+        Run(Frame);
         Assert.False(hero.isLock);
         Assert.Equal(0, PlayerPrefs.GetInt("4", 1));
     }
@@ -123,16 +134,19 @@ public class ServiceTests : World
         GameObject game5Lock = Add("Game5Lock");
         service.gameObject.AddComponent<LoadScene>().Game5Lock = game5Lock;
         service.CallComment(1);
+        Run(Frame);
         Assert.Equal("show_Cm_Dialog(1)", LastCall());
         Assert.True(game5Lock.activeSelf);
 
         AndroidJavaObject.Answers["show_Cm_Dialog"] = "true";
         service.CallComment(2);
+        Run(Frame);
         Assert.Equal(0, PlayerPrefs.GetInt("Coin"));
         Assert.False(game5Lock.activeSelf);
         Assert.Equal(1, GlobalValue.TheRecordNumber[6]);
         Assert.Equal("get_Show_Cm_Button()", LastCall());
         service.CallComment(1);
+        Run(Frame);
         Assert.Equal(5000, PlayerPrefs.GetInt("Coin"));
     }
 
@@ -146,6 +160,9 @@ public class ServiceTests : World
         service.GetEx_ID("1");
         service.GetEx_ID("10");
         Assert.Equal(5500, PlayerPrefs.GetInt("Coin"));
+        PlayerPrefs.SetInt("Coin", 6000);
+        service.GetEx_ID("0");
+        Assert.Equal(6000, PlayerPrefs.GetInt("Coin"));
     }
 
     [Fact]
@@ -153,10 +170,12 @@ public class ServiceTests : World
     {
         Service service = MainCamera();
         service.CallBudan();
+        Run(Frame);
         Assert.Equal("check_Budan_Now()", LastCall());
         Assert.Equal(0, PlayerPrefs.GetInt("Coin"));
         AndroidJavaObject.Answers["check_Budan_Now"] = "3";
         service.CallBudan();
+        Run(Frame);
         Assert.Equal(5000, PlayerPrefs.GetInt("Coin"));
     }
 
@@ -168,6 +187,7 @@ public class ServiceTests : World
         Add("Canvas/MainMenuBackground/Shop/MainMenuShop(Clone)/Commodity1/Buy1");
         AndroidJavaObject.Answers["SDKPay"] = "true";
         service.CallPay1(0);
+        Run(Frame);
         Host.Clear();
         MainCamera();
         Assert.Equal(1, GlobalValue.TheRecordNumber[0]);
@@ -190,6 +210,7 @@ public class ServiceTests : World
     {
         Assert.Equal("Main menu", Exit("lvl2", () => Add<UI_Manager>("UI").gameOverPanel = Add("Over")));
         Assert.Equal("lvl2", Exit("lvl2", () => Add<UI_Manager>("UI").gameOverPanel = SceneBuilder.Make("Over")));
+        GlobalValue.UITpyeAppear = 1;
         AndroidJavaObject.Answers["get_UI_Type"] = "2";
         Assert.Equal("GameMain1", Exit("Main menu"));
         AndroidJavaObject.Answers["get_UI_Type"] = "1";
