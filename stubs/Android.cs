@@ -52,11 +52,10 @@ namespace UnityEngine
         /// <summary>Sends the answers of the calls made before this frame.</summary>
         internal static void Deliver()
         {
-            foreach (var (callback, answer) in pending.ToList())
-            {
-                pending.RemoveAt(0);
+            var due = pending.ToList();
+            pending.Clear();
+            foreach (var (callback, answer) in due)
                 GameObject.Find("Main Camera")?.SendMessage(callback, answer);
-            }
         }
     }
 
