@@ -2,6 +2,6 @@ public class GlobalValue
 {
     public static int VideoAppear;
     public static int CommentAppear;
-    public static int UITpyeAppear;
+    public static int UITypeAppear;
     public static int[] TheRecordNumber;
 }

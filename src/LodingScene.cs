@@ -20,7 +20,7 @@ public class LodingScene : MonoBehaviour
         
     }
     /// <summary>
-    /// Waits a fixed 3 seconds, then reads GlobalValue.UITpyeAppear; 1 opens GameMain, 2 opens
+    /// Waits a fixed 3 seconds, then reads GlobalValue.UITypeAppear; 1 opens GameMain, 2 opens
     /// GameMain1, any other value loads nothing and the loading scene stays.
     /// </summary>
     private IEnumerator Load()
@@ -29,11 +29,11 @@ public class LodingScene : MonoBehaviour
         // Realtime wait ignores Time.timeScale, so a paused or scaled game still waits 3 real
         // seconds.
         yield return new WaitForSecondsRealtime(3f);
-        Debug.Log("检测："+GlobalValue.UITpyeAppear);
-        if (GlobalValue.UITpyeAppear == 1)
+        Debug.Log("检测："+GlobalValue.UITypeAppear);
+        if (GlobalValue.UITypeAppear == 1)
         {
             SceneManager.LoadScene("GameMain");
-        }else if (GlobalValue.UITpyeAppear == 2)
+        }else if (GlobalValue.UITypeAppear == 2)
         {
             SceneManager.LoadScene("GameMain1");
         }

@@ -480,15 +480,15 @@ public class Service : MonoBehaviour
     public void GetUIType(string str)
     {
         int button_Value = int.Parse(str);
-        GlobalValue.UITpyeAppear = button_Value;
+        GlobalValue.UITypeAppear = button_Value;
         if (exitOnUIType)
         {
             exitOnUIType = false;
-            if (GlobalValue.UITpyeAppear == 1)
+            if (GlobalValue.UITypeAppear == 1)
             {
                 SceneManager.LoadScene("GameMain");
             }
-            else if (GlobalValue.UITpyeAppear == 2)
+            else if (GlobalValue.UITypeAppear == 2)
             {
                 SceneManager.LoadScene("GameMain1");
             }

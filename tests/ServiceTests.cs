@@ -210,7 +210,7 @@ public class ServiceTests : World
     {
         Assert.Equal("Main menu", Exit("lvl2", () => Add<UI_Manager>("UI").gameOverPanel = Add("Over")));
         Assert.Equal("lvl2", Exit("lvl2", () => Add<UI_Manager>("UI").gameOverPanel = SceneBuilder.Make("Over")));
-        GlobalValue.UITpyeAppear = 1;
+        GlobalValue.UITypeAppear = 1;
         AndroidJavaObject.Answers["get_UI_Type"] = "2";
         Assert.Equal("GameMain1", Exit("Main menu"));
         AndroidJavaObject.Answers["get_UI_Type"] = "1";
