@@ -40,7 +40,7 @@ public class GLQPlayerController : MonoBehaviour
     void Update()
     {
         // Carrying is read from the hierarchy every frame. More than 3 children means a ball is
-        // parented here. This overwrites the flag set in PlayerCollingBall.
+        // parented here. This overwrites the flag set in PlayerCollidingBall.
         if (transform.childCount > 3)
         {
             isCarringBall = true;
@@ -76,7 +76,7 @@ public class GLQPlayerController : MonoBehaviour
         // Colliding with another ball;
         if (other.tag == "Ball" && isCarringBall == false)
         {
-            StartCoroutine(PlayerCollingBall(other));
+            StartCoroutine(PlayerCollidingBall(other));
         }
 
         // Colliding with another player
@@ -95,7 +95,7 @@ public class GLQPlayerController : MonoBehaviour
     /// The ball is parented at ballPos in local space so it follows the runner. Its collider is
     /// disabled and it is made kinematic so it neither falls nor triggers again while carried.
     /// </summary>
-    IEnumerator PlayerCollingBall(Collider other)
+    IEnumerator PlayerCollidingBall(Collider other)
     {
         isCarringBall = true;
 
