@@ -152,13 +152,12 @@ public class Service : MonoBehaviour
     //视频回调
     public void GetVideoCallback(string str)
     {
-        bool payok = bool.Parse(str);
-        if (payok == true)
+        if (bool.Parse(str))
         {
             if (order_num1 == 1)
             {
                 //添加金币
-                _Coin = PlayerPrefs.GetInt("Coin", (int)0) + 500;
+                _Coin = PlayerPrefs.GetInt("Coin", 0) + 500;
                 PlayerPrefs.SetInt("Coin", _Coin);
             }
             if (order_num1 == 2)
@@ -229,13 +228,12 @@ public class Service : MonoBehaviour
     //评论回调
     public void GetCmCallback(string str)
     {
-        bool payok = bool.Parse(str);
-        if (payok == true)
+        if (bool.Parse(str))
         {
             if (order_num2 == 1)
             {
                 //这里是看评论解锁1 金币奖励
-                _Coin = PlayerPrefs.GetInt("Coin", (int)0) + 5000;
+                _Coin = PlayerPrefs.GetInt("Coin", 0) + 5000;
                 PlayerPrefs.SetInt("Coin", _Coin);
                 GetComponent<LoadScene>().Game5Lock.SetActive(false);
                 GlobalValue.TheRecordNumber[6] = 1;
@@ -264,8 +262,7 @@ public class Service : MonoBehaviour
     //接收调用函数回调
     public void GetValueOfVideoCallback(string str)
     {
-        int button_Value = int.Parse(str);
-        GlobalValue.VideoAppear = button_Value;
+        GlobalValue.VideoAppear = int.Parse(str);
     }
 
     public void CallCommentAppeared()
@@ -278,8 +275,7 @@ public class Service : MonoBehaviour
     //接收调用函数回调
     public void GetValueOfCommentCallback(string str)
     {
-        int button_Value = int.Parse(str);
-        GlobalValue.CommentAppear = button_Value;
+        GlobalValue.CommentAppear = int.Parse(str);
     }
     //————————————————激活码————————————————————————————
     public void CallCdkey()
@@ -402,11 +398,11 @@ public class Service : MonoBehaviour
         activity.Call("checkSendFlag_Again");
     }
     //-----------------------显示toast
-    public void CallShowToast(string str0)
+    public void CallShowToast(string message)
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        activity.Call("showToast", str0);
+        activity.Call("showToast", message);
     }
     //-------------------------------------------------
 
@@ -479,8 +475,7 @@ public class Service : MonoBehaviour
 
     public void GetUIType(string str)
     {
-        int button_Value = int.Parse(str);
-        GlobalValue.UITypeAppear = button_Value;
+        GlobalValue.UITypeAppear = int.Parse(str);
         if (exitOnUIType)
         {
             exitOnUIType = false;
@@ -497,8 +492,7 @@ public class Service : MonoBehaviour
     // Information 显示
     public void OpenInfo()
     {
-        GameObject CanvasGO = GameObject.Find("Canvas");
-        GameObject informationGo = CanvasGO.transform.Find("Information")?.gameObject;
+        GameObject informationGo = GameObject.Find("Canvas").transform.Find("Information")?.gameObject;
         if (informationGo != null)
         {
             informationGo.SetActive(true);
