@@ -31,8 +31,7 @@ public class BossSign : MonoBehaviour {
 	}
 	
 	void Update () {
-        float newVal = Character.enemy.life / startValue;
-        slider.value = newVal;
+        slider.value = Character.enemy.life / startValue;
 
     }
 }

@@ -16,10 +16,9 @@ public static class RandomName
         TextAsset nameFile = (TextAsset)Resources.Load("name", typeof(TextAsset));
         if (nameFile.text != null && nameFile.text.Length > 0)
         {
-            string strTemp = nameFile.text;
             // Splits only on "\r\n" and drops empty lines, so a file with bare "\n" endings gives
             // one entry.
-            names = strTemp.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            names = nameFile.text.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
         }
         if (names != null && names.Length > 0)
         {
