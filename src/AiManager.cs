@@ -18,9 +18,9 @@ public class AiManager : MonoBehaviour
         {
             for (int i=0;i< num;i++)
             {
-                GameObject Prefab = Instantiate(aiprefab);
+                GameObject ai = Instantiate(aiprefab);
                 
-                Prefab.transform.position = AIgroup.transform.position;
+                ai.transform.position = AIgroup.transform.position;
             }
         }
     }

@@ -13,23 +13,23 @@ public class DirectionTrigger : MonoBehaviour
     //玩家触发器
     private void OnTriggerEnter(Collider other)
     {
-        CharacterMovement temp = other.GetComponent<CharacterMovement>();
-        if (temp != null)
+        CharacterMovement runner = other.GetComponent<CharacterMovement>();
+        if (runner != null)
         {
             // A runner facing 90 degrees (within a degree, as the angle reads back with rounding
             // error) turns only at left triggers; any other heading turns only at right ones.
-            if (Mathf.Abs(temp.transform.rotation.eulerAngles.y - 90f) < 1f)
+            if (Mathf.Abs(runner.transform.rotation.eulerAngles.y - 90f) < 1f)
             {
                 if (direction == Direction.left)
                 {
-                    temp.Turn();
+                    runner.Turn();
                 }
             }
             else
             {
                 if (direction == Direction.right)
                 {
-                    temp.Turn();
+                    runner.Turn();
                 }
             }
         }

@@ -23,7 +23,7 @@ public class GLQPlayerMovement : MonoBehaviour
 
     public Rigidbody rb;
 
-    private static GameObject go;
+    private static GameObject joystickObject;
 
     private Transform parent;
 
@@ -35,7 +35,7 @@ public class GLQPlayerMovement : MonoBehaviour
         parent = GameObject.Find("Canvas").transform;
         // The joystick is found by object name and stored in a static field shared by all
         // instances.
-        go = GameObject.Find("Fixed Joystick");
+        joystickObject = GameObject.Find("Fixed Joystick");
 
     }
 
@@ -67,13 +67,13 @@ public class GLQPlayerMovement : MonoBehaviour
 
             // Maps the stick to yaw over 0–360°: up (0, 1) gives 90°, right (1, 0) gives 180°,
             // left gives 0°, and down (0, -1) gives 90 + 180 = 270°.
-            if (go.GetComponent<FixedJoystick>().Vertical >= 0)
+            if (joystickObject.GetComponent<FixedJoystick>().Vertical >= 0)
             {
-                angle = Vector2.Angle(new Vector2(go.GetComponent<FixedJoystick>().Horizontal, go.GetComponent<FixedJoystick>().Vertical), new Vector2(-1, 0));
+                angle = Vector2.Angle(new Vector2(joystickObject.GetComponent<FixedJoystick>().Horizontal, joystickObject.GetComponent<FixedJoystick>().Vertical), new Vector2(-1, 0));
             }
             else
             {
-                angle = Vector2.Angle(new Vector2(go.GetComponent<FixedJoystick>().Horizontal, go.GetComponent<FixedJoystick>().Vertical), new Vector2(1, 0)) + 180;
+                angle = Vector2.Angle(new Vector2(joystickObject.GetComponent<FixedJoystick>().Horizontal, joystickObject.GetComponent<FixedJoystick>().Vertical), new Vector2(1, 0)) + 180;
             }
 
             transform.rotation = Quaternion.Euler(0, angle, 0);
